@@ -136,7 +136,7 @@ namespace GeneXus.Programs
                      // At the first level, everything before the opening token becomes the head.
                      // The opening and closing tokens of the outer pair are never copied into any
                      // output.
-                     AV11head = AV17textPrev;
+                     AV11head += AV17textPrev;
                   }
                   else
                   {

@@ -167,6 +167,7 @@ namespace GeneXus.Programs {
 						}
 						else
 						{
+							AV16level = (short)(AV16level+1);
 							/* Execute user subroutine: S111 */
 							S111 ();
 							if ( returnInSub )
