@@ -109,10 +109,9 @@ namespace GeneXus.Programs
                // Text before and after the master tag is joined, trimmed, and then placed at the
                // content tag.
                AV8content = AV17htmlPrev + AV16htmlNext;
-               AV13tagNombreAux = AV14TemplateOptions.gxTpr_Masterpagecontenttag;
                // Every occurrence of the content tag is replaced. If the master file has none, the
                // page content is lost.
-               AV12HtmlSector = StringUtil.StringReplace( AV10fileContent, AV13tagNombreAux, StringUtil.Trim( AV8content));
+               AV12HtmlSector = StringUtil.StringReplace( AV10fileContent, AV14TemplateOptions.gxTpr_Masterpagecontenttag, StringUtil.Trim( AV8content));
             }
          }
          cleanup();

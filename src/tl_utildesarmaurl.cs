@@ -145,12 +145,12 @@ namespace GeneXus.Programs
 				AV14pos = StringUtil.StringSearch( AV16url, "/", 1);
 			}
 			// No port and no path: the whole remainder is the host, the path is "/" and the port
-			// stays 0, so no default port is applied.
+			// is the scheme default.
 			if ( AV14pos == 0 )
 			{
 				AV8contenido = "/";
 				AV10host = AV16url;
-				AV12port = 0;
+				AV12port = StringUtil.StrCmp(AV15protocolo, "https")==0 ? 443 : 80;
 				cleanup();
 				return  ;
 			}

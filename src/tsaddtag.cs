@@ -61,8 +61,8 @@ namespace GeneXus.Programs
          objtsaddtag.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtsaddtag);
          // The queued job works on its own object, so the caller gets back the sector it passed
-         // in, not the result.
-         aP0_TemplateSector=this.AV10TemplateSector;
+         // in, which the tag reaches once the job has run.
+         aP0_TemplateSector=objtsaddtag.AV10TemplateSector;
       }
 
       private void executePrivateCatch( object stateInfo )
