@@ -12,7 +12,7 @@ public class CallFormTests
    public void UdpFormsReturnWhatExecuteGives()
    {
       IGxContext c = new GxContext();
-      SdtTemplateOptions o = GridTests.Options();
+      SdtTemplateOptions o = TemplateTests.Options();
       SdtTemplateSector s = GridTests.Grid("G", false, "a", "b", "c");
       string html = "%%COLS=2%%[%%INI_REP%%%%INI_REP_COL%%<%%N%%%%COL%%>%%FIN_REP_COL%%%%FIN_REP%%]";
       string file = Path.GetTempFileName();

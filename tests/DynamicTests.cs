@@ -64,7 +64,7 @@ public class DynamicTests
       new tscreate().execute("GEN", out generated);
       generated.gxTpr_Generator = "tdyngen";
       string html = "%%S_INI%%<p>%%HEAD[ab]%%%%HEAD[x]%%</p>%%INI_REP%%<i>%%N%%%%ROW[c]%%</i>%%FIN_REP%%%%S_FIN%%%%GEN_INI%%<b>%%X%%</b>%%GEN_FIN%%";
-      Assert.Equal("<p>ababxx</p><i>1cc</i><i>2cc</i><b>made for GEN</b>", GridTests.Fill(new GxContext(), GridTests.Options(), html, sector, generated));
+      Assert.Equal("<p>ababxx</p><i>1cc</i><i>2cc</i><b>made for GEN</b>", GridTests.Fill(new GxContext(), TemplateTests.Options(), html, sector, generated));
    }
 
    [Theory]
@@ -76,11 +76,11 @@ public class DynamicTests
       new tscreate().execute("", out sector);
       sector.gxTpr_Dynamictagsheader.Add(Element("D", program), 0);
       IGxContext context = new GxContext();
-      Assert.Equal("[]", GridTests.Fill(context, GridTests.Options(), "[%%D[p 1]%%]", sector));
+      Assert.Equal("[]", GridTests.Fill(context, TemplateTests.Options(), "[%%D[p 1]%%]", sector));
       Assert.Equal(tagLoc, context.wjLoc);
       new tscreate().execute("GEN", out sector);
       sector.gxTpr_Generator = program;
-      GridTests.Fill(context, GridTests.Options(), "%%GEN_INI%%x%%GEN_FIN%%", sector);
+      GridTests.Fill(context, TemplateTests.Options(), "%%GEN_INI%%x%%GEN_FIN%%", sector);
       Assert.Equal(sectorLoc, context.wjLoc);
    }
 }

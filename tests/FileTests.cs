@@ -7,7 +7,7 @@ using Xunit;
 public class FileTests : IDisposable
 {
    private string folder = Path.Combine(Path.GetTempPath(), "filetests-" + Guid.NewGuid().ToString("N")) + "/";
-   private SdtTemplateOptions options = GridTests.Options();
+   private SdtTemplateOptions options = TemplateTests.Options();
 
    public FileTests()
    {
