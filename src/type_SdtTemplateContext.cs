@@ -39,7 +39,6 @@ namespace GeneXus.Programs {
 
       public void initialize( )
       {
-
       }
 
       protected IGxContext context ;
