@@ -68,7 +68,7 @@ namespace GeneXus.Programs {
          // The copy built above runs on a thread-pool thread with the current culture carried
          // over. This call returns before that work finishes.
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplacewithcontextandshow);
-         aP1_Html=this.AV9Html;
+         aP1_Html=objtemplatereplacewithcontextandshow.AV9Html;
       }
 
       private void executePrivateCatch( Object stateInfo )
@@ -190,7 +190,7 @@ namespace GeneXus.Programs {
          objtemplategetnamedblocks.context.SetSubmitInitialConfig(context);
          objtemplategetnamedblocks.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplategetnamedblocks);
-         aP0_templateText=this.AV13templateText;
+         aP0_templateText=objtemplategetnamedblocks.AV13templateText;
          aP1_namedblocks=this.AV11namedblocks;
       }
 
@@ -362,7 +362,7 @@ namespace GeneXus.Programs {
          objtemplatereplacewithcontext.context.SetSubmitInitialConfig(context);
          objtemplatereplacewithcontext.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplacewithcontext);
-         aP1_Html=this.AV8Html;
+         aP1_Html=objtemplatereplacewithcontext.AV8Html;
       }
 
       private void executePrivateCatch( Object stateInfo )
@@ -532,7 +532,7 @@ namespace GeneXus.Programs {
          objtemplatereplaceline.context.SetSubmitInitialConfig(context);
          objtemplatereplaceline.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplaceline);
-         aP1_HtmlSector=this.AV11HtmlSector;
+         aP1_HtmlSector=objtemplatereplaceline.AV11HtmlSector;
       }
 
       private void executePrivateCatch( Object stateInfo )
@@ -862,7 +862,7 @@ namespace GeneXus.Programs {
          objtemplateremovecomments.context.SetSubmitInitialConfig(context);
          objtemplateremovecomments.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplateremovecomments);
-         aP1_Html=this.AV8Html;
+         aP1_Html=objtemplateremovecomments.AV8Html;
       }
 
       private void executePrivateCatch( Object stateInfo )

@@ -54,7 +54,7 @@ namespace GeneXus.Programs {
          objreplacestaticdata.context.SetSubmitInitialConfig(context);
          objreplacestaticdata.initialize();
          ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objreplacestaticdata);
-         aP0_TemplateSector=this.AV8TemplateSector;
+         aP0_TemplateSector=objreplacestaticdata.AV8TemplateSector;
       }
 
       private void executePrivateCatch( object stateInfo )

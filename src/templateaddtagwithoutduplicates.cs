@@ -59,7 +59,7 @@ namespace GeneXus.Programs
          objtemplateaddtagwithoutduplicates.context.SetSubmitInitialConfig(context);
          objtemplateaddtagwithoutduplicates.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtemplateaddtagwithoutduplicates);
-         aP0_list=this.AV8list;
+         aP0_list=objtemplateaddtagwithoutduplicates.AV8list;
       }
 
       private void executePrivateCatch( object stateInfo )

@@ -59,7 +59,7 @@ namespace GeneXus.Programs {
 			objtemplatecleanifblocks.context.SetSubmitInitialConfig(context);
 			objtemplatecleanifblocks.initialize();
 			ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objtemplatecleanifblocks);
-			aP1_text=this.AV20text;
+			aP1_text=objtemplatecleanifblocks.AV20text;
 		}
 
 		private void executePrivateCatch( object stateInfo )

@@ -72,9 +72,9 @@ namespace GeneXus.Programs {
          objtemplatedeletesectorhtml.context.SetSubmitInitialConfig(context);
          objtemplatedeletesectorhtml.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatedeletesectorhtml);
-         aP0_HTML_IN=this.AV8HTML_IN;
-         aP1_StrInicioSector=this.AV10StrInicioSector;
-         aP2_StrFinalSector=this.AV9StrFinalSector;
+         aP0_HTML_IN=objtemplatedeletesectorhtml.AV8HTML_IN;
+         aP1_StrInicioSector=objtemplatedeletesectorhtml.AV10StrInicioSector;
+         aP2_StrFinalSector=objtemplatedeletesectorhtml.AV9StrFinalSector;
       }
 
       private void executePrivateCatch( object stateInfo )

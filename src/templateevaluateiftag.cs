@@ -52,7 +52,7 @@ namespace GeneXus.Programs {
 			objtemplateevaluateiftag.context.SetSubmitInitialConfig(context);
 			objtemplateevaluateiftag.initialize();
 			ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objtemplateevaluateiftag);
-			aP1_Html=this.AV8Html;
+			aP1_Html=objtemplateevaluateiftag.AV8Html;
 		}
 
 		private void executePrivateCatch( object stateInfo )

@@ -60,7 +60,7 @@ namespace GeneXus.Programs {
          objtemplategetdefaultoptions.context.SetSubmitInitialConfig(context);
          objtemplategetdefaultoptions.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplategetdefaultoptions);
-         aP0_TemplateOptions=this.AV8TemplateOptions;
+         aP0_TemplateOptions=objtemplategetdefaultoptions.AV8TemplateOptions;
       }
 
       private void executePrivateCatch( object stateInfo )

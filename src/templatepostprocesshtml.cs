@@ -54,7 +54,7 @@ namespace GeneXus.Programs {
          objtemplatepostprocesshtml.context.SetSubmitInitialConfig(context);
          objtemplatepostprocesshtml.initialize();
          ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objtemplatepostprocesshtml);
-         aP0_text=this.AV8text;
+         aP0_text=objtemplatepostprocesshtml.AV8text;
       }
 
       private void executePrivateCatch( object stateInfo )

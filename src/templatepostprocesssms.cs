@@ -62,7 +62,7 @@ namespace GeneXus.Programs
          objtemplatepostprocesssms.context.SetSubmitInitialConfig(context);
          objtemplatepostprocesssms.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtemplatepostprocesssms);
-         aP0_text=this.AV8text;
+         aP0_text=objtemplatepostprocesssms.AV8text;
       }
 
       private void executePrivateCatch( object stateInfo )

@@ -73,10 +73,10 @@ namespace GeneXus.Programs
          objtemplateprocessinclude.AV16HtmlSector = aP1_HtmlSector;
          objtemplateprocessinclude.context.SetSubmitInitialConfig(context);
          objtemplateprocessinclude.initialize();
-         // Runs on a pool thread, so aP1_HtmlSector below gets this instance's value, not the
+         // Runs on a pool thread, so aP1_HtmlSector below gets back the text passed in, not the
          // processed result.
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( ThreadPoolCallback )), objtemplateprocessinclude);
-         aP1_HtmlSector=this.AV16HtmlSector;
+         aP1_HtmlSector=objtemplateprocessinclude.AV16HtmlSector;
       }
 
 		private static void ThreadPoolCallback( Object stateInfo )

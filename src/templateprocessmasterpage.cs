@@ -69,7 +69,7 @@ namespace GeneXus.Programs
          objtemplateprocessmasterpage.context.SetSubmitInitialConfig(context);
          objtemplateprocessmasterpage.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( ThreadPoolCallback )), objtemplateprocessmasterpage);
-         aP1_HtmlSector=this.AV12HtmlSector;
+         aP1_HtmlSector=objtemplateprocessmasterpage.AV12HtmlSector;
       }
 
 		private static void ThreadPoolCallback( Object stateInfo )

@@ -83,10 +83,10 @@ namespace GeneXus.Programs
 			objtemplatereadparametertag.AV12value = "" ;
 			objtemplatereadparametertag.context.SetSubmitInitialConfig(context);
 			objtemplatereadparametertag.initialize();
-			// The queued copy works on its own fields, so the values copied back below are this
-			// instance's, not the result of the queued run.
+			// The queued copy works on its own fields, so the values copied back below are the html
+			// passed in and this instance's value, not the result of the queued run.
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtemplatereadparametertag);
-			aP0_html=this.AV9html;
+			aP0_html=objtemplatereadparametertag.AV9html;
 			aP3_value=this.AV12value;
 		}
 

@@ -58,7 +58,7 @@ namespace GeneXus.Programs
          objtemplatereplaceandshow.context.SetSubmitInitialConfig(context);
          objtemplatereplaceandshow.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( ThreadPoolCallback )), objtemplatereplaceandshow);
-         aP1_Html=this.AV8Html;
+         aP1_Html=objtemplatereplaceandshow.AV8Html;
       }
 
 		private static void ThreadPoolCallback( Object stateInfo )

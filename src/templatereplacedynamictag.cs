@@ -56,7 +56,7 @@ namespace GeneXus.Programs {
          objtemplatereplacedynamictag.context.SetSubmitInitialConfig(context);
          objtemplatereplacedynamictag.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplacedynamictag);
-         aP1_HtmlSector=this.AV12HtmlSector;
+         aP1_HtmlSector=objtemplatereplacedynamictag.AV12HtmlSector;
       }
 
       private void executePrivateCatch( object stateInfo )

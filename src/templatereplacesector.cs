@@ -56,7 +56,7 @@ namespace GeneXus.Programs {
          objtemplatereplacesector.context.SetSubmitInitialConfig(context);
          objtemplatereplacesector.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplacesector);
-         aP1_Html=this.AV10Html;
+         aP1_Html=objtemplatereplacesector.AV10Html;
       }
 
       private void executePrivateCatch( object stateInfo )

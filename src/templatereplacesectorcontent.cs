@@ -81,10 +81,10 @@ namespace GeneXus.Programs {
          objtemplatereplacesectorcontent.AV27sectorDeleted = false ;
          objtemplatereplacesectorcontent.context.SetSubmitInitialConfig(context);
          objtemplatereplacesectorcontent.initialize();
-         // The copy runs on a pool thread, so the ref and out values assigned afterwards come from
-         // this instance, not from the queued run.
+         // The copy runs on a pool thread, so the ref value assigned afterwards is the one passed
+         // in and the out value comes from this instance, not from the queued run.
          System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )), objtemplatereplacesectorcontent);
-         aP1_HtmlSector=this.AV16HtmlSector;
+         aP1_HtmlSector=objtemplatereplacesectorcontent.AV16HtmlSector;
          aP4_sectorDeleted=this.AV27sectorDeleted;
       }
 

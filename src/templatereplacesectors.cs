@@ -65,7 +65,7 @@ namespace GeneXus.Programs
          objtemplatereplacesectors.context.SetSubmitInitialConfig(context);
          objtemplatereplacesectors.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( ThreadPoolCallback )), objtemplatereplacesectors);
-         aP1_Html=this.AV9Html;
+         aP1_Html=objtemplatereplacesectors.AV9Html;
       }
 
 		private static void ThreadPoolCallback( Object stateInfo )

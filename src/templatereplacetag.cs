@@ -67,7 +67,7 @@ namespace GeneXus.Programs
 			objtemplatereplacetag.context.SetSubmitInitialConfig(context);
 			objtemplatereplacetag.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtemplatereplacetag);
-			aP1_HtmlSector=this.AV13HtmlSector;
+			aP1_HtmlSector=objtemplatereplacetag.AV13HtmlSector;
 		}
 
 		private void executePrivateCatch( object stateInfo )
@@ -92,7 +92,7 @@ namespace GeneXus.Programs
 			while ( AV18pos > 0 )
 			{
 				// The search always restarts at position 1 because each pass rewrites the sector;
-				// the loop ends only when no parameterised tag is left.
+				// the loop ends when no parameterised tag is left, or none can close.
 				AV18pos = StringUtil.StringSearch( AV13HtmlSector, AV21tagNombreAux, 1);
 				AV11error = 0;
 				if ( AV18pos > 0 )
@@ -152,18 +152,17 @@ namespace GeneXus.Programs
 					AV10end = StringUtil.StringSearch( AV13HtmlSector, AV24TemplateOptions.gxTpr_Tagpostfix, (int)(AV14i));
 					if ( AV10end > 0 )
 					{
-						// Skipping two characters assumes a two-character postfix; with a postfix
-						// of another length the cut point shifts.
-						AV10end = (long)(AV10end+2);
+						// Skips the postfix, whatever its length.
+						AV10end = (long)(AV10end+StringUtil.Len( AV24TemplateOptions.gxTpr_Tagpostfix));
 						// Length of the tail kept after the tag, e.g. sector length 50 and end 21
 						// keeps 30 characters.
 						AV16len = (long)(StringUtil.Len( AV13HtmlSector)-AV10end+1);
-						// Becomes the count of characters kept before the tag, e.g. a tag found at
-						// 11 keeps 10.
-						AV18pos = (long)(AV18pos-1);
+						// The count of characters kept before the tag, e.g. a tag found at 11 keeps
+						// 10; the position itself stays, so a tag at 1 doesn't end the loop.
+						AV14i = (long)(AV18pos-1);
 						if ( AV11error == 1 )
 						{
-							AV13HtmlSector = StringUtil.Substring( AV13HtmlSector, 1, (int)(AV18pos))+StringUtil.Substring( AV13HtmlSector, (int)(AV10end), (int)(AV16len));
+							AV13HtmlSector = StringUtil.Substring( AV13HtmlSector, 1, (int)(AV14i))+StringUtil.Substring( AV13HtmlSector, (int)(AV10end), (int)(AV16len));
 						}
 						else
 						{
@@ -177,14 +176,19 @@ namespace GeneXus.Programs
 							{
 								AV23tagValorRelleno = StringUtil.PadR( AV22tagvalor, (short)(AV15largo), " ");
 							}
-							AV13HtmlSector = StringUtil.Substring( AV13HtmlSector, 1, (int)(AV18pos))+AV23tagValorRelleno+StringUtil.Substring( AV13HtmlSector, (int)(AV10end), (int)(AV16len));
+							AV13HtmlSector = StringUtil.Substring( AV13HtmlSector, 1, (int)(AV14i))+AV23tagValorRelleno+StringUtil.Substring( AV13HtmlSector, (int)(AV10end), (int)(AV16len));
 						}
 					}
+					else
+					{
+						// No postfix follows, so no later tag can close: the bare tags are
+						// replaced and the loop ends.
+						AV18pos = 0;
+					}
 				}
-				else
+				if ( AV18pos == 0 )
 				{
-					// Handles the bare tag, which takes the value unpadded; on the next check the
-					// search fails again and the loop ends.
+					// Handles the bare tag, which takes the value unpadded; the loop then ends.
 					AV21tagNombreAux = AV24TemplateOptions.gxTpr_Tagprefix + AV20tagnombre + AV24TemplateOptions.gxTpr_Tagpostfix;
 					AV13HtmlSector = StringUtil.StringReplace( AV13HtmlSector, AV21tagNombreAux, AV22tagvalor);
 				}

@@ -137,10 +137,10 @@ namespace GeneXus.Programs
 				AV11len = (int)(StringUtil.Len( AV16url)-AV14pos+1);
 				AV16url = StringUtil.Substring( AV16url, AV14pos, AV11len);
 			}
-			// A colon comes before the slash in the search order; a colon later in the path will
-			// be taken as the host end when one is present.
+			// The host ends at the first colon, unless a slash comes before it: a colon in the
+			// path is no port.
 			AV14pos = StringUtil.StringSearch( AV16url, ":", 1);
-			if ( AV14pos == 0 )
+			if ( AV14pos == 0 || ( StringUtil.StringSearch( AV16url, "/", 1) > 0 && StringUtil.StringSearch( AV16url, "/", 1) < AV14pos ) )
 			{
 				AV14pos = StringUtil.StringSearch( AV16url, "/", 1);
 			}

@@ -78,8 +78,14 @@ namespace GeneXus.Programs
 		{
          /* GeneXus formulas. */
          System.IO.StreamReader reader = new System.IO.StreamReader(AV9filename);
-         AV8Texto = reader.ReadToEnd();
-         reader.Close();
+         try
+         {
+            AV8Texto = reader.ReadToEnd();
+         }
+         finally
+         {
+            reader.Close();
+         }
          cleanup();
       }
 

@@ -64,7 +64,7 @@ namespace GeneXus.Programs
          objtsaddtagwithformat.context.SetSubmitInitialConfig(context);
          objtsaddtagwithformat.initialize();
          System.Threading.ThreadPool.QueueUserWorkItem( PropagateCulture(new System.Threading.WaitCallback( ThreadPoolCallback )), objtsaddtagwithformat);
-         aP0_TemplateSector=this.AV8TemplateSector;
+         aP0_TemplateSector=objtsaddtagwithformat.AV8TemplateSector;
       }
 
 		private static void ThreadPoolCallback( Object stateInfo )

@@ -58,7 +58,7 @@ namespace GeneXus.Programs
 			// The queued copy receives the same context object, so the link is made on it,
 			// possibly after this method returns.
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objtscontextsetparent);
-			aP0_TemplateContext=this.AV8TemplateContext;
+			aP0_TemplateContext=objtscontextsetparent.AV8TemplateContext;
 		}
 
 		private void executePrivateCatch( object stateInfo )

@@ -82,5 +82,8 @@ public class CallFormTests
          Thread.Sleep(10);
       }
       Assert.Equal("1", ((SdtTemplateTag)sector.gxTpr_Header.gxTpr_Tags.Item(1)).gxTpr_Value);
+      string html = "no tag";
+      new templatereplacetag().executeSubmit(TemplateTests.Options(), ref html, "W", "ab");
+      Assert.Equal("no tag", html);
    }
 }

@@ -84,7 +84,8 @@ public class RulesTests
 
    [Theory]
    [InlineData("[%%W(12,r)%%|%%W(2,L)%%|%%W%%]", "[          ab|ab|ab]")]
-   [InlineData("%%W(3,R)%%", " ab")]
+   [InlineData("%%W(3,R)%%|%%W%%", " ab|ab")]
+   [InlineData("%%W%%[%%W(3,R)", "ab[%%W(3,R)")]
    [InlineData("[%%W(,R)%%%%W(5R)%%%%W(5,X)%%%%W(0,L)%%%%WX(5,L)%%]", "[%%WX(5,L)%%]")]
    public void ReplaceTagFixesWidth( string html, string expected )
    {

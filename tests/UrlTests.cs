@@ -64,6 +64,7 @@ public class UrlTests
    [InlineData("http://127.0.0.1:8080/a/b.html", "http", "127.0.0.1", 8080, "/a/b.html", "html")]
    [InlineData(" https://host/x?y=1 ", "https", "host", 443, "/x?y=1", "")]
    [InlineData("http://host", "http", "host", 80, "/", "")]
+   [InlineData("http://host/a:b.html", "http", "host", 80, "/a:b.html", "html")]
    [InlineData("https://host:8443", "https", "host", 8443, "/", "")]
    [InlineData("host/p.aspx", "", "host", 80, "/p.aspx", "aspx")]
    public void SplitsUrl(string url, string protocol, string host, int port, string path, string extension)
