@@ -27,15 +27,16 @@ namespace GeneXus.Application
    {
       private Dictionary<string, IGxDataStore> dataStores = new Dictionary<string, IGxDataStore>(StringComparer.OrdinalIgnoreCase);
       private Dictionary<string, string> cookies = new Dictionary<string, string>();
-      private string theme ;
 
       public short Gx_err { get; set; }
 
       public string wjLoc { get; set; } = "";
 
+      /// <summary>
+      /// No page here draws with a theme, so the name is not kept.
+      /// </summary>
       public void SetDefaultTheme( string theme )
       {
-         this.theme = theme;
       }
 
       /// <summary>

@@ -71,7 +71,7 @@ public class CallFormTests
    }
 
    [Fact]
-   public void SubmitAddsTheTagInTheBackground()
+   public void SubmitWorksInTheBackgroundAndHandsBackWhatWasPassed()
    {
       SdtTemplateSector sector;
       new tscreate().execute("S", out sector);
