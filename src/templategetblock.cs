@@ -104,8 +104,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            templategetblock stateInfoTyped = (templategetblock)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((templategetblock)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

@@ -83,8 +83,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            templateprocessinclude stateInfoTyped = (templateprocessinclude)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((templateprocessinclude)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

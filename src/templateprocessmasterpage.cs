@@ -76,8 +76,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            templateprocessmasterpage stateInfoTyped = (templateprocessmasterpage)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((templateprocessmasterpage)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

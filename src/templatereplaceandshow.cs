@@ -65,8 +65,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            templatereplaceandshow stateInfoTyped = (templatereplaceandshow)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((templatereplaceandshow)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

@@ -72,8 +72,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            templatereplacesectors stateInfoTyped = (templatereplacesectors)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((templatereplacesectors)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

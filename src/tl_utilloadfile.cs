@@ -64,8 +64,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            tl_utilloadfile stateInfoTyped = (tl_utilloadfile)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((tl_utilloadfile)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

@@ -71,8 +71,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            tsaddtagwithformat stateInfoTyped = (tsaddtagwithformat)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((tsaddtagwithformat)stateInfo).executePrivate();
          }
          catch(Exception e)
          {

@@ -66,8 +66,7 @@ namespace GeneXus.Programs
 		{
          try
          {
-            utilloadtemplate stateInfoTyped = (utilloadtemplate)stateInfo;
-            stateInfoTyped.executePrivate();
+            ((utilloadtemplate)stateInfo).executePrivate();
          }
          catch(Exception e)
          {
